@@ -17,8 +17,8 @@ public class ClientManager : LoginBaseManager
     }
 
     /*---------和server连接的相关字段---------*/
-    //ip地址
-    private const string IP = "203.0.113.10";
+    //ip地址, the environment variable SERVER_IP when it is set
+    private static readonly string IP = Environment.GetEnvironmentVariable("SERVER_IP") ?? "203.0.113.10";
     //端口号
     private const int PORT = 9001;
     //实例化一个负责和server交互的socket

@@ -48,7 +48,7 @@ public class MaskTouchTester : MonoBehaviour, IPointerDownHandler, IPointerUpHan
             // to end.
             while (true)
             {
-                if (MainPanelManager.Instance.GetPeekPanel().panelName != UIPanelType.MainPanel.ToString())
+                if (MainPanelManager.Instance.GetPeekPanel().panelName != "MainPanel")
                 {
                     MainPanelManager.Instance.PopPanel();
                 }

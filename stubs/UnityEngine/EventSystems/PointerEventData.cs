@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.EventSystems.PointerEventData.
+namespace UnityEngine.EventSystems
+{
+    public class PointerEventData
+    {
+        public Vector2 position;
+    }
+}

@@ -1,0 +1,23 @@
+// Stand-in for UnityEngine.Events.UnityEvent.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public class UnityEvent
+    {
+        private readonly List<UnityAction> listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call)
+        {
+            listeners.Add(call);
+        }
+
+        public void Invoke()
+        {
+            foreach (UnityAction listener in listeners.ToArray())
+            {
+                listener();
+            }
+        }
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in for UnityEngine.MonoBehaviour: Awake, Start and Update are found by reflection and run by
+// the player's frame loop.
+using System.Collections;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool awoken;
+        internal bool started;
+
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            return Engine.StartCoroutine(this, routine);
+        }
+    }
+}
