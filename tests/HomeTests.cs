@@ -47,8 +47,7 @@ public class HomeTests
         Assert.Contains($"DayOfWeek | Text \"{weekdays[(int)now.DayOfWeek]}\"", shows[1]);
         Assert.Matches("HourMinute \\| Text \"\\d\\d : \\d\\d\"", shows[1]);
         Assert.Contains(now.ToString("HH : mm", CultureInfo.InvariantCulture), shows[1] + now.AddMinutes(-1).ToString("HH : mm"));
-        string Second(string show) => show.Split('\n').First(l => l.Contains("Second |"));
-        Assert.NotEqual(Second(shows[1]), Second(shows[2]));
+        Assert.NotEqual(Phone.Line(shows[1], "Second |"), Phone.Line(shows[2], "Second |"));
     }
 
     [Fact]

@@ -34,7 +34,7 @@ public class LoginTests
         Assert.Contains("<UserId>1</UserId>", phone.Read("UserData.xml"));
         Assert.Contains("< Register \n", phone.ServerLog);
         Assert.Contains("< Login 1\n", phone.ServerLog);
-        Assert.Contains("alpha 0.71", shows[1].Split('\n').First(l => l.Contains("Enter |")));
+        Assert.Contains("alpha 0.71", Phone.Line(shows[1], "Enter |"));
         Assert.Contains("LoginButton | Text \"登录\" alpha 0.00", shows[1]);
     }
 
@@ -46,13 +46,13 @@ public class LoginTests
         string[] shows = phone.Play("wait 0.5\ntap Canvas/LoginPanel(Clone)/LoginButton\nwait 0.6\nshow");
         Assert.Single(phone.ServerLog.Split("< Register").Skip(1));
         Assert.Equal(2, phone.ServerLog.Split("< Login 1\n").Length - 1);
-        Assert.Contains("alpha 0.71", shows[1].Split('\n').First(l => l.Contains("Enter |")));
+        Assert.Contains("alpha 0.71", Phone.Line(shows[1], "Enter |"));
 
         phone.Write("UserData.xml", "<UserData><UserId>42</UserId></UserData>");
         shows = phone.Play("wait 0.5\ntap Canvas/LoginPanel(Clone)/LoginButton\nwait 0.6\nshow");
         Assert.Contains("unknown user 42", phone.ServerLog);
         Assert.Contains("LoginButton | Text \"登录\" alpha 0.71", shows[1]);
-        Assert.Contains("alpha 0.00", shows[1].Split('\n').First(l => l.Contains("Enter |")));
+        Assert.Contains("alpha 0.00", Phone.Line(shows[1], "Enter |"));
     }
 
     [Fact]
@@ -60,7 +60,7 @@ public class LoginTests
     {
         using Phone phone = new Phone();
         string[] shows = phone.Play("wait 0.5\ntap Canvas/LoginPanel(Clone)/LoginButton\nwait 0.6\ntap Canvas/LoginPanel(Clone)/Enter/Button\nwait 0.45\nshow\nwait 1\nshow");
-        Assert.Contains("alpha 0.00", shows[1].Split('\n').First(l => l.Contains("Enter |")));
+        Assert.Contains("alpha 0.00", Phone.Line(shows[1], "Enter |"));
         Assert.Matches("Loading \\| Image alpha 0\\.[1-9]", shows[1]);
         Assert.Contains("MainSceneFacade", shows[2]);
         Assert.Contains("LoginSceneFacade", shows[2]);

@@ -7,7 +7,7 @@ public class PanelTests
 {
     private const string Talk = "tap 540 1200\nwait 0.8\n";
 
-    private static string Bubble(string show) => show.Split('\n').First(l => l.Contains("      Text |"));
+    private static string Bubble(string show) => Phone.Line(show, "      Text |");
 
     [Fact]
     public void TapsSpeakTheNotesOneSentenceATimeThenFadeOut()

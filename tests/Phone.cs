@@ -54,6 +54,14 @@ public sealed class Phone : IDisposable
         return File.ReadAllText(Path.Combine(DataPath, name));
     }
 
+    /// <summary>
+    /// The first line of a show that holds the part, as "Enter |".
+    /// </summary>
+    public static string Line(string show, string part)
+    {
+        return show.Split('\n').First(l => l.Contains(part));
+    }
+
     public static string Notes(params string[] notes)
     {
         return "<DialogueData>" + string.Concat(notes.Select((n, i) => $"<Dialogue><DialogueId>{i}</DialogueId><DialogueContent>{n}</DialogueContent></Dialogue>")) + "</DialogueData>";

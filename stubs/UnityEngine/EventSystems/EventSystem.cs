@@ -46,14 +46,15 @@ namespace UnityEngine.EventSystems
         internal static void Press(Vector2 point)
         {
             pressPosition = point;
-            pressed = Raycast(point)?.gameObject;
-            Hover(point);
+            Graphic hit = Raycast(point);
+            pressed = hit?.gameObject;
+            Hover(hit, point);
             Send<IPointerDownHandler>(pressed, h => h.OnPointerDown(new PointerEventData { position = point }));
         }
 
         internal static void Move(Vector2 point)
         {
-            Hover(point);
+            Hover(Raycast(point), point);
         }
 
         internal static void Release(Vector2 point)
@@ -79,7 +80,7 @@ namespace UnityEngine.EventSystems
                     }
                 });
             }
-            Hover(null);
+            Hover(null, point);
         }
 
         /// <summary>
@@ -121,14 +122,14 @@ namespace UnityEngine.EventSystems
         /// <summary>
         /// Objects the finger leaves hear exit; objects it comes over hear enter.
         /// </summary>
-        private static void Hover(Vector2? point)
+        private static void Hover(Graphic hit, Vector2 point)
         {
             List<GameObject> now = new List<GameObject>();
-            for (Transform t = point == null ? null : Raycast(point.Value)?.transform; t != null; t = t.parent)
+            for (Transform t = hit?.transform; t != null; t = t.parent)
             {
                 now.Add(t.gameObject);
             }
-            PointerEventData data = new PointerEventData { position = point ?? Vector2.zero };
+            PointerEventData data = new PointerEventData { position = point };
             foreach (GameObject left in hovered.FindAll(o => !now.Contains(o)))
             {
                 left.components.FindAll(c => c is IPointerExitHandler).ForEach(c => Engine.Safe(() => ((IPointerExitHandler)c).OnPointerExit(data)));

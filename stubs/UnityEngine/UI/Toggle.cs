@@ -19,7 +19,7 @@ namespace UnityEngine.UI
                     return;
                 }
                 on = value;
-                if (value && transform.parent != null && transform.parent.GetComponent<ToggleGroup>() != null)
+                if (value && InGroup)
                 {
                     foreach (Transform sibling in transform.parent)
                     {
@@ -39,11 +39,13 @@ namespace UnityEngine.UI
         /// </summary>
         internal void Click()
         {
-            if (!(isOn && transform.parent?.GetComponent<ToggleGroup>() != null))
+            if (!(isOn && InGroup))
             {
                 isOn = !isOn;
             }
         }
+
+        private bool InGroup => transform.parent?.GetComponent<ToggleGroup>() != null;
 
         internal override string Describe()
         {
