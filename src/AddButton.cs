@@ -33,6 +33,8 @@ public class AddButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         // The lock is closed on press, before the click is processed, so a check made during the
         // same press sees it as closed.
         addButtonLock = false;
+        // Reopens still pending from the last release would open the lock during this press.
+        StopAllCoroutines();
     }
 
     // 获取新建对话锁是否开启

@@ -188,7 +188,7 @@ public class DialogueData
         {
             string did = xmlNodeList[i].ChildNodes[0].InnerText;
             string dcontent = xmlNodeList[i].ChildNodes[1].InnerText;
-            stringBuilder.Append($"{did}" + "$" + $"{dcontent}");
+            stringBuilder.Append($"{did}" + "$" + $"{EscapeContent(dcontent)}");
             if (i != xmlNodeList.Count - 1)
             {
                 stringBuilder.Append("#");
@@ -196,6 +196,15 @@ public class DialogueData
         }
 
         return stringBuilder.ToString();
+    }
+
+    /// <summary>
+    /// Percent-encodes '%' and the separators '&amp;', '#' and '$', so a note's text survives the
+    /// transfer; ResponseInitDialogue decodes it.
+    /// </summary>
+    public static string EscapeContent(string dcontent)
+    {
+        return dcontent.Replace("%", "%25").Replace("&", "%26").Replace("#", "%23").Replace("$", "%24");
     }
 
     public void ResponseInitDialogue(string responsDialogueStr)
@@ -207,11 +216,12 @@ public class DialogueData
             string[] s1 = responsDialogueStr.Split('#');
             foreach (string s in s1)
             {
-                // Only ss[0] and ss[1] are read. Any extra "$" pieces are dropped.
+                // Only ss[0] and ss[1] are read. Any extra "$" pieces are dropped, and a piece
+                // without "$" is skipped.
                 string[] ss = s.Split('$');
-                if (ss.Length != 0)
+                if (ss.Length > 1)
                 {
-                    Dialogue dialogue = new Dialogue(ss[0], ss[1]);
+                    Dialogue dialogue = new Dialogue(ss[0], Uri.UnescapeDataString(ss[1]));
                     dialogueList.Add(dialogue);
                 }
             }

@@ -81,8 +81,9 @@ public class DialoguePanel : BasePanel
             SetDialogueAlpha(1, 1, 100.0f / 255.0f);
             return;
         }
-        // The sentence was already swapped in mid-fade, so only the alpha needs restoring.
-        if (faded) {
+        // The sentence was already swapped in mid-fade, or there is no stored dialogue to advance,
+        // so only the alpha needs restoring.
+        if (faded || dialogueArr.Length == 0) {
             SetDialogueAlpha(1, 1);
             return;
         }

@@ -53,6 +53,8 @@ public class LoginPanel : MonoBehaviour
 
     private void EnterMainScene()
     {
+        // One tap is enough: the button stops taking taps while the scene loads.
+        enter.Find("Button").GetComponent<Image>().raycastTarget = false;
         // Leaves the scene only after the enter text has faded out.
         enter.GetComponent<Text>().DOFade(0, 0.3f).OnComplete(delegate { LoginPanelManager.Instance.EnterMainScene(); });
     }

@@ -486,8 +486,7 @@ public class MainPanelManager : MainBaseManager
     public void SendAddDialogueRequest(string dialogueContent)
     {
         string userId = UserManager.Instance.GetUser().UserId;
-        // Dialogue text containing '&' will add extra fields to the payload.
-        RequestManager.Instance.SendAddDialogueRequest(string.Format("{0}&{1}", userId, dialogueContent));
+        RequestManager.Instance.SendAddDialogueRequest(string.Format("{0}&{1}", userId, DialogueData.EscapeContent(dialogueContent)));
     }
 
     public void SendRemoveDialogueRequest(string dialogueId)
@@ -499,7 +498,7 @@ public class MainPanelManager : MainBaseManager
     public void SendEditDialogueRequest(string dialogueId, string dialogueContent)
     {
         string userId = UserManager.Instance.GetUser().UserId;
-        RequestManager.Instance.SendEditDialogueRequest(string.Format("{0}&{1}&{2}", userId, dialogueId, dialogueContent));
+        RequestManager.Instance.SendEditDialogueRequest(string.Format("{0}&{1}&{2}", userId, dialogueId, DialogueData.EscapeContent(dialogueContent)));
     }
 
     public void SendExchangeDialogueRequest(int srcIndex, int destIndex)

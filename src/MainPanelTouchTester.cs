@@ -14,6 +14,8 @@ public class MainPanelTouchTester : MonoBehaviour, IPointerDownHandler, IPointer
 
     private bool mainPanelLock; // 上一次点击是否对漂浮物操作过
 
+    private Coroutine lockCoroutine;
+
     private void Start()
     {
         mainPanelLock = true;
@@ -24,6 +26,11 @@ public class MainPanelTouchTester : MonoBehaviour, IPointerDownHandler, IPointer
         // Stays false during the press and for 0.2 s after release, so a touch on the main panel
         // does not also count as a tap there.
         mainPanelLock = false;
+        // A reopen still pending from the last release would open the lock during this press.
+        if (lockCoroutine != null)
+        {
+            StopCoroutine(lockCoroutine);
+        }
         MainPanelManager.Instance.StopLookAt();
         MainPanelManager.Instance.PlayTapSound();
         isDrag = true;
@@ -35,7 +42,7 @@ public class MainPanelTouchTester : MonoBehaviour, IPointerDownHandler, IPointer
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        StartCoroutine(TrueMainButtonLockIE());
+        lockCoroutine = StartCoroutine(TrueMainButtonLockIE());
         isDrag = false;
     }
 

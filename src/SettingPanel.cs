@@ -95,7 +95,9 @@ public class SettingPanel : BasePanel
     // 进入动画
     private void EnterAnimation()
     {
-        // The object is activated first so the tweens below run on an active hierarchy.
+        // The object is activated first so the tweens below run on an active hierarchy. A hide
+        // fade still running is killed, so its completion cannot deactivate the panel.
+        GetComponent<Image>().DOKill();
         gameObject.SetActive(true);
 
         // Every element starts fully transparent, then fades to its resting alpha. Labels go to 1,
@@ -187,7 +189,9 @@ public class SettingPanel : BasePanel
     // 消失动画
     private void HideAnimation()
     {
-        // The masks are disabled first so they stop taking touches during the fade-out.
+        // The masks are disabled first so they stop taking touches during the fade-out. An enter
+        // fade still running is killed, so its completion cannot enable them again.
+        GetComponent<Image>().DOKill();
         transform.Find("Mask/Mask1").GetComponent<Image>().enabled = false;
         transform.Find("Mask/Mask2").GetComponent<Image>().enabled = false;
         

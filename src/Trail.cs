@@ -10,6 +10,8 @@ public class Trail : MonoBehaviour
     {
         if(Input.GetMouseButtonDown(0))
         {
+            // A stop still pending from the last release would switch the new trail off.
+            StopAllCoroutines();
             StartCoroutine(StartTrailIE());
         }
         else if(Input.GetMouseButtonUp(0))

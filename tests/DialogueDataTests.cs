@@ -27,9 +27,10 @@ public class DialogueDataTests
     }
 
     [Fact]
-    public void AnEmptyAnswerAddsNothingAndTheFileFormRoundTrips()
+    public void AnEmptyAnswerAddsNothingAPieceWithoutIdIsSkippedAndTheFileFormRoundTrips()
     {
         Assert.Empty(Data("").dialogueList);
+        Assert.Equal("0=a", Ids(Data("0$a#b")));
         string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
         DialogueData data = Data("0$one\ntwo#1$three");
         data.InitDialogueData(path);

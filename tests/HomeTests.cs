@@ -34,6 +34,13 @@ public class HomeTests
         Assert.Contains("< InitDialogue 1", phone.ServerLog);
         Assert.Contains("Text \"first\" alpha 1.00", shows[1]);
         Assert.Contains("<DialogueData", phone.Read("DialogueData.xml"));
+
+        // The separators of the server's form come back whole in a note's text.
+        phone.Write("DialogueData.xml", Phone.Notes("Tea &amp; cake #2 $5"));
+        phone.Play(Phone.EnterMain + "key Escape");
+        File.Delete(Path.Combine(phone.DataPath, "DialogueData.xml"));
+        shows = phone.Play(Phone.EnterMain + "tap 540 1200\nwait 0.8\nshow");
+        Assert.Contains("Text \"Tea & cake #2 $5\" alpha 1.00", shows[1]);
     }
 
     [Fact]

@@ -33,8 +33,9 @@ public class PanelTests
 
         File.Delete(Path.Combine(phone.DataPath, "DialogueData.xml"));
         using Phone empty = new Phone();
-        shows = empty.Play(Phone.EnterMain + Talk + "show");
+        shows = empty.Play(Phone.EnterMain + Talk + Talk + Talk + "show");
         Assert.Contains("Text \"hello\" alpha 1.00", shows[1]);
+        Assert.DoesNotContain("Exception", shows[0]);
     }
 
     [Fact]

@@ -73,12 +73,17 @@ public sealed class Phone : IDisposable
     /// </summary>
     public string[] Play(string commands)
     {
+        int closed = ServerLog.Split("closed").Length;
         Process game = Start("example", "Example");
         game.StandardInput.Write(commands + "\nquit\n");
         game.StandardInput.Close();
         string output = game.StandardOutput.ReadToEnd();
         game.WaitForExit();
-        Thread.Sleep(300);
+        // The server has read every request once it prints that the connection closed.
+        for (int i = 0; i < 100 && server != null && ServerLog.Split("closed").Length == closed; i++)
+        {
+            Thread.Sleep(50);
+        }
         return output.Split("--- show");
     }
 

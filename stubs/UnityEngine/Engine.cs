@@ -102,6 +102,11 @@ namespace UnityEngine
             coroutine.resumeAt = Time.time + ((coroutine.routine.Current as WaitForSeconds)?.seconds ?? 0);
         }
 
+        internal static void StopCoroutines(Predicate<Coroutine> match)
+        {
+            coroutines.RemoveAll(match);
+        }
+
         internal static void StopInactiveCoroutines()
         {
             coroutines.RemoveAll(c => !c.owner.gameObject.activeInHierarchy);

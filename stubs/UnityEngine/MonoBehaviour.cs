@@ -13,5 +13,15 @@ namespace UnityEngine
         {
             return Engine.StartCoroutine(this, routine);
         }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            Engine.StopCoroutines(c => c == routine);
+        }
+
+        public void StopAllCoroutines()
+        {
+            Engine.StopCoroutines(c => c.owner == this);
+        }
     }
 }

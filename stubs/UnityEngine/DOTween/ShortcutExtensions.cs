@@ -34,6 +34,14 @@ namespace DG.Tweening
             });
         }
 
+        /// <summary>
+        /// Stops the target's tweens without completing them.
+        /// </summary>
+        public static int DOKill(this Component target)
+        {
+            return DOTween.tweens.RemoveAll(t => t.target == target);
+        }
+
         private static Tweener Start(Component target, float duration, Func<Action<float>> setup)
         {
             Tweener tween = new Tweener { target = target, duration = duration, setup = setup };
